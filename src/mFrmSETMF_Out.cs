@@ -3,11 +3,123 @@ using System.Data;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using ModSETMF;
+using static FrmSetmf_Out.FrmSETMF_共通;
 
 namespace FrmSetmf_Out
 {
     public partial class mFrmSETMF_Out : System.Windows.Forms.Form
     {
+        public bool[] Fkey = new bool[13];                          // Ｆキー使用可否(1..12)
+        static readonly string[] mstrFkey表題 = { null, "終了", null, "クリア", null, "プレビュー", "印刷", "PDF出力", "CSV出力", null, null, "検索", "実行" };
+        bool[] mbln有効 = (bool[])mXml画面定義.gbln有効.Clone();    // 0:出力不可 2..10:SETMF の列
+        string mstrCd = "";                                         // マスター呼出しのコード
+        string mstrNm = "";                                         // マスター呼出しの名称
+        int mintHomeFlag;                                           // 1:マスター呼出しの結果あり
+        bool mblnChk_Cancel;
+        bool mblnERR_On;
+        int intTag;
+        public int mintInMaster;
+        public int mintInMode;
+        public bool mblnOutFlag;
+        public long mlngOutCD;
+        public string mstrOutNM = "";
+        string mstrSQL, mstrSQL_Main, mstrSQL_Where, mstrSQL_Order;
+        Control mconCONTROL;
+        int intSaveClassLeft, intSaveClassSize, intSaveMakerLeft, intSaveMakerSize, intSaveSiireLeft, intSaveSiireSize;
+        bool mblnDataGridSet;
+
+        public mFrmSETMF_Out()
+        {
+            InitializeComponent();
+            sub画面項目セット処理();
+        }
+
+        /// <summary>
+        /// 表題・条件行の表示・コンボの設定後、画面を初期化する。
+        /// </summary>
+        void sub画面項目セット処理()
+        {
+            this.Text = ModSETMF_Main.gHeaderTitle;
+            for (int intNo = 1; intNo <= 30; intNo++)
+            {
+                if (mpnl項目[intNo] != null)
+                {
+                    mpnl項目[intNo].Visible = ModSETMF_Out_Main.gudt項目Data[intNo].mintFlag == 1;
+                    mpnl項目To[intNo].Visible = ModSETMF_Out_Main.gudt項目Data[intNo].mintToTxtFlag == 1;
+                }
+            }
+            subコンボボックスデータ設定();
+            sub画面初期化();
+        }
+
+        /// <summary>
+        /// 条件欄を初期値に戻し、一覧・メッセージを消してＦキーを検索前の状態にする。
+        /// </summary>
+        void sub画面初期化()
+        {
+            for (int intNo = 1; intNo <= 30; intNo++)
+            {
+                if (mtxt項目From[intNo] != null)
+                {
+                    mtxt項目From[intNo].Text = Conversions.ToString(ModSETMF_Out_Main.gudt項目Data[intNo].mlngInitFrom);
+                    mtxt項目To[intNo].Text = Conversions.ToString(ModSETMF_Out_Main.gudt項目Data[intNo].mlngInitTo);
+                    (mtxt項目From[intNo].Tag as Label)?.ResetText();
+                    (mtxt項目To[intNo].Tag as Label)?.ResetText();
+                }
+                if (mcbo項目From[intNo] != null && mcbo項目From[intNo].DataSource != null)
+                {
+                    mcbo項目From[intNo].SelectedIndex = -1;
+                    mcbo項目To[intNo].SelectedIndex = -1;
+                }
+            }
+            ModSETMF_Out_Main.gDBTable = new DataTable();
+            dgvBody.DataSource = null;
+            dgvBody.Columns.Clear();
+            CntFP.mcntFPstrMsg = "";
+            CntFP.cntsubFP_Disp(5);
+            Fkey = new bool[13];
+            Fkey[1] = true;
+            Fkey[11] = true;
+            subChangeState(0);
+        }
+
+        void subFkey_Function()
+        {
+            CntFP.mcntFPstrFkey = mstrFkey表題;
+            CntFP.mcntFPblnFkey = Fkey;
+            CntFP.cntsubFP_Disp(1);
+        }
+
+        /// <summary>
+        /// SETMF を読み、有効な列で一覧に表示する。
+        /// </summary>
+        void sub検索処理()
+        {
+            subNewSQL_Set(mintInMaster);
+            ModSETMF_Out_Main.gDBTable = ModSETMF_Out_Main.gobjCommDB.fncGET_DataTable(mstrSQL);
+            subデータグリッド編集(ModSETMF_Out_Main.gDBTable.Rows.Count * dgvBody.RowTemplate.Height > dgvBody.Height - dgvBody.ColumnHeadersHeight);
+            dgvBody.DataSource = ModSETMF_Out_Main.gDBTable;
+            Fkey[12] = ModSETMF_Out_Main.gDBTable.Rows.Count > 0;
+            subChangeState(1);
+        }
+
+        /// <summary>
+        /// マスター呼出しで選んだコード(名称欄があれば名称も)をダブルクリックした欄へ入れる。
+        /// </summary>
+        void txt項目_HomeSet(object sender, System.EventArgs e)
+        {
+            if (mintHomeFlag == 1)
+            {
+                ((Control)sender).Text = mstrCd;
+                if (((Control)sender).Tag is Label lblNm)
+                {
+                    lblNm.Text = mstrNm;
+                }
+                mintHomeFlag = 0;
+            }
+        }
+
 
         #region 基底処理
         void subChangeState(int mode)

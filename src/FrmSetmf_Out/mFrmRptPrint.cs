@@ -26,7 +26,7 @@ namespace FrmSetmf_Out
         {
             Text = ModSETMF_Main.gHeaderTitle;
             Size = new Size(1000, 760);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             mdocPrint.DocumentName = ModSETMF_Main.gHeaderTitle;
             mdocPrint.DefaultPageSettings.Margins = new Margins(40, 40, 40, 40);
             mdocPrint.BeginPrint += (sender, e) => { mintRow = 0; mintPage = 0; };

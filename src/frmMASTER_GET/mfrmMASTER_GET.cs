@@ -34,7 +34,7 @@ namespace frmMASTER_GET
         {
             Text = "マスター呼出し";
             Size = new Size(420, 460);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             lblCond.Dock = DockStyle.Top;
             dgvList.Dock = DockStyle.Fill;
             dgvList.ReadOnly = true;

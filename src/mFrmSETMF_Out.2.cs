@@ -22,10 +22,10 @@ namespace FrmSetmf_Out
         {
             this.mblnERR_On = false;
             this.mconCONTROL = this.ActiveControl;
-            // Validation is skipped when a cancel was requested or when the preceding 発注日付To box
-            // is already in error. This keeps one field's error from stacking a second message and
-            // a second focus jump on top of it.
-            var arg1 = this.mblnChk_Cancel | this.txt27発注日付To.NnsErrValue;
+            // Validation is skipped when a cancel was requested or when this box is already in
+            // error. This keeps one field's error from stacking a second message and a second
+            // focus jump on top of it.
+            var arg1 = this.mblnChk_Cancel | this.txt28ダミー1To.NnsErrValue;
             if (!arg1)
             {
                 // CompareString with null treats an empty string as equal to null, so this branch
@@ -108,8 +108,7 @@ namespace FrmSetmf_Out
         {
             this.mblnERR_On = false;
             this.mconCONTROL = this.ActiveControl;
-            // This checks its own NnsErrValue rather than the previous field's, unlike the ダミー1 To
-            // handler.
+            // Like the ダミー1 To handler, this checks its own NnsErrValue.
             var arg1 = this.mblnChk_Cancel | this.txt29ダミー2To.NnsErrValue;
             if (!arg1)
             {
@@ -330,6 +329,7 @@ namespace FrmSetmf_Out
                     {
                         gintPrintType = 1;
                         frm.ShowDialog();
+                        frm.Dispose();
                         frm = null;
                         break;
                     }
@@ -338,6 +338,7 @@ namespace FrmSetmf_Out
                     {
                         gintPrintType = 2;
                         frm.ShowDialog();
+                        frm.Dispose();
                         frm = null;
                         break;
                     }
@@ -351,6 +352,7 @@ namespace FrmSetmf_Out
                         {
                             gintPrintType = 3;
                             frm.ShowDialog();
+                            frm.Dispose();
                             frm = null;
                         }
 

@@ -165,18 +165,20 @@ namespace FrmSetmf_Out
                 case 4:
                     if (ModSETMF_Out_Main.gudt項目Data[3].mintFlag == 1)
                     {
+                        frmMs_Get.mblnInCond1_Flag = true;
+                        frmMs_Get.mstrInCond1_Name = "店舗コード";
                         if (ModSETMF_Out_Main.gudt項目Data[3].mintToTxtFlag == 1)
                         {
-                            if (txt15レジ番号From.Text == txt15レジ番号To.Text)
+                            if (txt03店舗From.Text == txt03店舗To.Text)
                             {
-                                frmMs_Get.mlngInCond1_From = Conversions.ToLong(this.txt03店舗From.Text);
-                                frmMs_Get.mlngInCond1_To = Conversions.ToLong(this.txt03店舗To.Text);
+                                frmMs_Get.mlngInCond1_From = Conversions.ToLong(Conversion.Val(this.txt03店舗From.Text));
+                                frmMs_Get.mlngInCond1_To = Conversions.ToLong(Conversion.Val(this.txt03店舗To.Text));
                             }
                         }
                         else
                         {
-                            frmMs_Get.mlngInCond1_From = Conversions.ToLong(this.txt03店舗From.Text);
-                            frmMs_Get.mlngInCond1_To = Conversions.ToLong(this.txt03店舗From.Text);
+                            frmMs_Get.mlngInCond1_From = Conversions.ToLong(Conversion.Val(this.txt03店舗From.Text));
+                            frmMs_Get.mlngInCond1_To = Conversions.ToLong(Conversion.Val(this.txt03店舗From.Text));
                         }
                     }
                     break;
@@ -189,14 +191,14 @@ namespace FrmSetmf_Out
                         {
                             if (txt10商品From.Text == txt10商品To.Text)
                             {
-                                frmMs_Get.mlngInCond1_From = Conversions.ToLong(txt03店舗From.Text);
-                                frmMs_Get.mlngInCond1_To = Conversions.ToLong(txt03店舗To.Text);
+                                frmMs_Get.mlngInCond1_From = Conversions.ToLong(Conversion.Val(txt03店舗From.Text));
+                                frmMs_Get.mlngInCond1_To = Conversions.ToLong(Conversion.Val(txt03店舗To.Text));
                             }
                         }
                         else
                         {
-                            frmMs_Get.mlngInCond1_From = Conversions.ToLong(this.txt03店舗From.Text);
-                            frmMs_Get.mlngInCond1_To = Conversions.ToLong(this.txt03店舗From.Text);
+                            frmMs_Get.mlngInCond1_From = Conversions.ToLong(Conversion.Val(this.txt03店舗From.Text));
+                            frmMs_Get.mlngInCond1_To = Conversions.ToLong(Conversion.Val(this.txt03店舗From.Text));
                         }
                     }
                     break;
@@ -209,14 +211,14 @@ namespace FrmSetmf_Out
                         {
                             if (Operators.CompareString(txt10商品From.Text, txt10商品To.Text, false) <= 0)
                             {
-                                frmMs_Get.mlngInCond1_From = Conversions.ToLong(txt03店舗From.Text);
-                                frmMs_Get.mlngInCond1_To = Conversions.ToLong(txt03店舗To.Text);
+                                frmMs_Get.mlngInCond1_From = Conversions.ToLong(Conversion.Val(txt03店舗From.Text));
+                                frmMs_Get.mlngInCond1_To = Conversions.ToLong(Conversion.Val(txt03店舗To.Text));
                             }
                         }
                         else
                         {
-                            frmMs_Get.mlngInCond1_From = Conversions.ToLong(this.txt03店舗From.Text);
-                            frmMs_Get.mlngInCond1_To = Conversions.ToLong(this.txt03店舗From.Text);
+                            frmMs_Get.mlngInCond1_From = Conversions.ToLong(Conversion.Val(this.txt03店舗From.Text));
+                            frmMs_Get.mlngInCond1_To = Conversions.ToLong(Conversion.Val(this.txt03店舗From.Text));
                         }
                     }
                     break;

@@ -60,6 +60,10 @@ namespace SETMF_Out.Tests
 
             Ui.Modal(() => Ui.Raise(box, "OnDoubleClick", EventArgs.Empty), f => Press((mfrmMASTER_GET)f, Keys.Escape));
             Assert.Equal("2000000000024", box.Text);
+
+            Ui.Get<cntNnsTextBox>(frm, "txt03店舗From").Text = "";
+            Ui.Modal(() => Ui.Raise(box, "OnDoubleClick", EventArgs.Empty), f => { cond = ((mfrmMASTER_GET)f).lblCond.Text; Press((mfrmMASTER_GET)f, Keys.Escape); });
+            Assert.Equal("店舗コード : 0 ～ 1", cond);
             frm.Close();
         });
     }

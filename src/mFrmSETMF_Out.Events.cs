@@ -25,14 +25,12 @@ namespace FrmSetmf_Out
             // Validation is skipped when a cancel was requested or when this box is already in
             // error. This keeps one field's error from stacking a second message and a second
             // focus jump on top of it.
-            var arg1 = this.mblnChk_Cancel | this.txt28ダミー1To.NnsErrValue;
-            if (!arg1)
+            if (!(this.mblnChk_Cancel | this.txt28ダミー1To.NnsErrValue))
             {
                 // CompareString with null treats an empty string as equal to null, so this branch
                 // catches a blank box. A blank bound is refilled with the configured initial "To"
                 // value instead of being reported.
-                var arg2 = Operators.CompareString(Conversions.ToString(this.txt28ダミー1To.Text), null, false) == 0;
-                if (arg2)
+                if (Operators.CompareString(this.txt28ダミー1To.Text, null, false) == 0)
                 {
                     this.txt28ダミー1To.Text = Conversions.ToString(gudt項目Data[C_ダミー1].mlngInitTo);
                     this.txt28ダミー1To.Focus();
@@ -43,17 +41,14 @@ namespace FrmSetmf_Out
                 // numeric one. "9" therefore sorts after "10", so From "9" and To "10" is flagged
                 // as reversed. The check still runs after a blank was refilled, so the refilled
                 // value is checked as well.
-                var arg3 = Operators.CompareString(Conversions.ToString(this.txt28ダミー1From.Text), Conversions.ToString(this.txt28ダミー1To.Text), false) > 0;
-                if (arg3)
+                if (Operators.CompareString(this.txt28ダミー1From.Text, this.txt28ダミー1To.Text, false) > 0)
                 {
-                    var argobjCommDB = gobjCommDB;
                     // Message 16 is the From-greater-than-To error. If the lookup fails, the
                     // previous message text is displayed unchanged, because mcntFPstrMsg is only
                     // overwritten on success.
-                    var arg4 = argobjCommDB.FncGET_MSG(16, 16);
-                    if (arg4)
+                    if (gobjCommDB.FncGET_MSG(16, 16))
                     {
-                        CntFP.mcntFPstrMsg = argobjCommDB.mstrMsg_1;
+                        CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                     }
 
                     // Mode 5 of cntsubFP_Disp displays mcntFPstrMsg. The same call with an empty
@@ -62,7 +57,6 @@ namespace FrmSetmf_Out
                     CntFP.cntsubFP_Disp(5);
                     this.txt28ダミー1To.Focus();
                     this.mblnERR_On = true;
-                    argobjCommDB = null;
                 }
                 else
                 {
@@ -84,13 +78,11 @@ namespace FrmSetmf_Out
         {
             this.mblnERR_On = false;
             this.mconCONTROL = this.ActiveControl;
-            var arg1 = this.mblnChk_Cancel | this.txt29ダミー2From.NnsErrValue;
-            if (!arg1)
+            if (!(this.mblnChk_Cancel | this.txt29ダミー2From.NnsErrValue))
             {
                 // A blank box is refilled with the configured initial "From" value and focus stays
                 // here, marked as an error. The refill itself does not pop up a message.
-                var arg2 = Operators.CompareString(Conversions.ToString(this.txt29ダミー2From.Text), null, false) == 0;
-                if (arg2)
+                if (Operators.CompareString(this.txt29ダミー2From.Text, null, false) == 0)
                 {
                     this.txt29ダミー2From.Text = Conversions.ToString(gudt項目Data[C_ダミー2].mlngInitFrom);
                     this.txt29ダミー2From.Focus();
@@ -109,11 +101,9 @@ namespace FrmSetmf_Out
             this.mblnERR_On = false;
             this.mconCONTROL = this.ActiveControl;
             // Like the ダミー1 To handler, this checks its own NnsErrValue.
-            var arg1 = this.mblnChk_Cancel | this.txt29ダミー2To.NnsErrValue;
-            if (!arg1)
+            if (!(this.mblnChk_Cancel | this.txt29ダミー2To.NnsErrValue))
             {
-                var arg2 = Operators.CompareString(Conversions.ToString(this.txt29ダミー2To.Text), null, false) == 0;
-                if (arg2)
+                if (Operators.CompareString(this.txt29ダミー2To.Text, null, false) == 0)
                 {
                     this.txt29ダミー2To.Text = Conversions.ToString(gudt項目Data[C_ダミー2].mlngInitTo);
                     this.txt29ダミー2To.Focus();
@@ -122,20 +112,16 @@ namespace FrmSetmf_Out
 
                 // The comparison is ordinal text, not numeric, so bounds of different digit
                 // lengths can be judged reversed even when the numbers are in order.
-                var arg3 = Operators.CompareString(Conversions.ToString(this.txt29ダミー2From.Text), Conversions.ToString(this.txt29ダミー2To.Text), false) > 0;
-                if (arg3)
+                if (Operators.CompareString(this.txt29ダミー2From.Text, this.txt29ダミー2To.Text, false) > 0)
                 {
-                    var argobjCommDB = gobjCommDB;
-                    var arg4 = argobjCommDB.FncGET_MSG(16, 16);
-                    if (arg4)
+                    if (gobjCommDB.FncGET_MSG(16, 16))
                     {
-                        CntFP.mcntFPstrMsg = argobjCommDB.mstrMsg_1;
+                        CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                     }
 
                     CntFP.cntsubFP_Disp(5);
                     this.txt29ダミー2To.Focus();
                     this.mblnERR_On = true;
-                    argobjCommDB = null;
                 }
                 else
                 {
@@ -154,11 +140,9 @@ namespace FrmSetmf_Out
         {
             this.mblnERR_On = false;
             this.mconCONTROL = this.ActiveControl;
-            var arg1 = this.mblnChk_Cancel | this.txt30ダミー3From.NnsErrValue;
-            if (!arg1)
+            if (!(this.mblnChk_Cancel | this.txt30ダミー3From.NnsErrValue))
             {
-                var arg2 = Operators.CompareString(Conversions.ToString(this.txt30ダミー3From.Text), null, false) == 0;
-                if (arg2)
+                if (Operators.CompareString(this.txt30ダミー3From.Text, null, false) == 0)
                 {
                     this.txt30ダミー3From.Text = Conversions.ToString(gudt項目Data[C_ダミー3].mlngInitFrom);
                     this.txt30ダミー3From.Focus();
@@ -176,11 +160,9 @@ namespace FrmSetmf_Out
         {
             this.mblnERR_On = false;
             this.mconCONTROL = this.ActiveControl;
-            var arg1 = this.mblnChk_Cancel | this.txt30ダミー3To.NnsErrValue;
-            if (!arg1)
+            if (!(this.mblnChk_Cancel | this.txt30ダミー3To.NnsErrValue))
             {
-                var arg2 = Operators.CompareString(Conversions.ToString(this.txt30ダミー3To.Text), null, false) == 0;
-                if (arg2)
+                if (Operators.CompareString(this.txt30ダミー3To.Text, null, false) == 0)
                 {
                     this.txt30ダミー3To.Text = Conversions.ToString(gudt項目Data[C_ダミー3].mlngInitTo);
                     this.txt30ダミー3To.Focus();
@@ -189,20 +171,16 @@ namespace FrmSetmf_Out
 
                 // The ordering check runs even when the line above has just refilled a blank To.
                 // In that case the refilled initial value is compared against From.
-                var arg3 = Operators.CompareString(Conversions.ToString(this.txt30ダミー3From.Text), Conversions.ToString(this.txt30ダミー3To.Text), false) > 0;
-                if (arg3)
+                if (Operators.CompareString(this.txt30ダミー3From.Text, this.txt30ダミー3To.Text, false) > 0)
                 {
-                    var argobjCommDB = gobjCommDB;
-                    var arg4 = argobjCommDB.FncGET_MSG(16, 16);
-                    if (arg4)
+                    if (gobjCommDB.FncGET_MSG(16, 16))
                     {
-                        CntFP.mcntFPstrMsg = argobjCommDB.mstrMsg_1;
+                        CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                     }
 
                     CntFP.cntsubFP_Disp(5);
                     this.txt30ダミー3To.Focus();
                     this.mblnERR_On = true;
-                    argobjCommDB = null;
                 }
                 else
                 {
@@ -233,58 +211,45 @@ namespace FrmSetmf_Out
             // must match the filter's "*.PDF" pattern.
             gobjCommDB.mstrCSV_Write_Filter_Chk = ".PDF";
             gobjCommDB.pfcCSV_Write_Main();
-            var strCSVFileName = gobjCommDB.mstrCSV_Write_File_Name;
             var intRetResult = gobjCommDB.mintCSV_Write_Status;
             // Each status is mapped to a message whose number reuses a column-index constant:
             // C_ダミー2 for 0, C_特売 for 1, C_移動先店舗 for 2, and C_伝票番号 for any other value. Renumbering
             // those constants changes the message shown.
             if (intRetResult == 0)
             {
-                var argobjCommDB = gobjCommDB;
-                var arg1 = argobjCommDB.FncGET_MSG(C_ダミー2, C_ダミー2);
-                if (arg1)
+                if (gobjCommDB.FncGET_MSG(C_ダミー2, C_ダミー2))
                 {
-                    CntFP.mcntFPstrMsg = argobjCommDB.mstrMsg_1;
+                    CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
 
-                argobjCommDB = null;
                 CntFP.cntsubFP_Disp(5);
             }
             else if (intRetResult == 1)
             {
-                var argobjCommDB1 = gobjCommDB;
-                var arg2 = argobjCommDB1.FncGET_MSG(C_特売, C_特売);
-                if (arg2)
+                if (gobjCommDB.FncGET_MSG(C_特売, C_特売))
                 {
-                    CntFP.mcntFPstrMsg = argobjCommDB1.mstrMsg_1;
+                    CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
 
                 CntFP.cntsubFP_Disp(5);
-                argobjCommDB1 = null;
             }
             else if (intRetResult == 2)
             {
-                var argobjCommDB2 = gobjCommDB;
-                var arg3 = argobjCommDB2.FncGET_MSG(C_移動先店舗, C_移動先店舗);
-                if (arg3)
+                if (gobjCommDB.FncGET_MSG(C_移動先店舗, C_移動先店舗))
                 {
-                    CntFP.mcntFPstrMsg = argobjCommDB2.mstrMsg_1;
+                    CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
 
                 CntFP.cntsubFP_Disp(5);
-                argobjCommDB2 = null;
             }
             else
             {
-                var argobjCommDB3 = gobjCommDB;
-                var arg4 = argobjCommDB3.FncGET_MSG(C_伝票番号, C_伝票番号);
-                if (arg4)
+                if (gobjCommDB.FncGET_MSG(C_伝票番号, C_伝票番号))
                 {
-                    CntFP.mcntFPstrMsg = argobjCommDB3.mstrMsg_1;
+                    CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
 
                 CntFP.cntsubFP_Disp(5);
-                argobjCommDB3 = null;
             }
 
             return intRetResult;
@@ -325,12 +290,11 @@ namespace FrmSetmf_Out
                         break;
                     }
 
-                case 5: // 印刷
+                case 5: // プレビュー
                     {
                         gintPrintType = 1;
                         frm.ShowDialog();
                         frm.Dispose();
-                        frm = null;
                         break;
                     }
 
@@ -339,7 +303,6 @@ namespace FrmSetmf_Out
                         gintPrintType = 2;
                         frm.ShowDialog();
                         frm.Dispose();
-                        frm = null;
                         break;
                     }
 
@@ -353,7 +316,6 @@ namespace FrmSetmf_Out
                             gintPrintType = 3;
                             frm.ShowDialog();
                             frm.Dispose();
-                            frm = null;
                         }
 
                         break;
@@ -380,9 +342,6 @@ namespace FrmSetmf_Out
                         break;
                     }
             }
-
-            // e is a by-value parameter, so zeroing it has no effect on the caller.
-            e = 0;
         }
 
         private void subCbo09クラス_FT_Set()
@@ -561,40 +520,33 @@ namespace FrmSetmf_Out
         {
             double dblAdj;                              // 列幅調整値
             int intSetColumn;                           // ｻｲｽﾞ変更列
-            DataGridViewButtonColumn diagBtnCol;
-            DataGridViewTextBoxColumn diagTextCol = new DataGridViewTextBoxColumn();
-            diagBtnCol = new DataGridViewButtonColumn();
-            var argDataGridView = this.dgvBody;
-            var arg1 = blnOver;
-            if (arg1)
+            DataGridViewTextBoxColumn diagTextCol;
+            if (blnOver)
             {
                 // Widths are given as percentages of the usable grid width. When blnOver is true,
                 // C_伝票番号 pixels are also subtracted, which reserves room for a vertical scrollbar.
                 // For example, width 1000 with row headers 40 gives dblAdj 9.6, so the 店舗 column
                 // gets round(9.6*6) = 58 px.
-                dblAdj = (argDataGridView.Width - argDataGridView.RowHeadersWidth - C_伝票番号) / 100d;
+                dblAdj = (this.dgvBody.Width - this.dgvBody.RowHeadersWidth - C_伝票番号) / 100d;
             }
             else
             {
-                dblAdj = (argDataGridView.Width - argDataGridView.RowHeadersWidth) / 100d;
+                dblAdj = (this.dgvBody.Width - this.dgvBody.RowHeadersWidth) / 100d;
             }
 
-            var loopTo = argDataGridView.Columns.Count - 1;
             // Columns are removed from the last index downward so that the remaining indices stay
             // valid during RemoveAt.
-            for (var intCol = loopTo; intCol >= 0; intCol += -1)
+            for (var intCol = this.dgvBody.Columns.Count - 1; intCol >= 0; intCol--)
             {
-                argDataGridView.Columns.RemoveAt(intCol);
+                this.dgvBody.Columns.RemoveAt(intCol);
             }
 
             intSetColumn = 0;
 
-            // The column object created at declaration is discarded. diagTextCol stays null unless
-            // a case below builds one, so an enabled index above 10 adds no column.
+            // diagTextCol stays null unless a case below builds one, so an enabled index above 10
+            // adds no column.
             diagTextCol = null;
-            var loopTo1 = 2;
-            var loopTo2 = mbln有効.Length - 1;
-            for (var intItem = loopTo1; intItem <= loopTo2; intItem++)
+            for (var intItem = 2; intItem <= mbln有効.Length - 1; intItem++)
             {
                 if (this.mbln有効[intItem])
                 {
@@ -767,9 +719,9 @@ namespace FrmSetmf_Out
                     {
                         // Columns are inserted at a running position, so the grid order follows
                         // item order no matter which items are disabled.
-                        argDataGridView.Columns.Insert(intSetColumn, diagTextCol);
+                        this.dgvBody.Columns.Insert(intSetColumn, diagTextCol);
                         diagTextCol = null;
-                        intSetColumn = (int)Math.Round(intSetColumn + 1d);
+                        intSetColumn++;
                     }
                 }
             }

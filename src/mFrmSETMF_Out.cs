@@ -326,8 +326,8 @@ namespace FrmSetmf_Out
         {
             mblnERR_On = true;
 
-            bool blnReInput = default(bool);
-            long lngTantoCd = default(long);
+            bool blnReInput = false;
+            long lngTantoCd = 0;
 
             if (!mblnChk_Cancel)
             {
@@ -340,8 +340,7 @@ namespace FrmSetmf_Out
                 }
                 else
                 {
-                    clsCommDB.mclsCommDB objCommDB = ModSETMF_Out_Main.gobjCommDB;
-                    objCommDB.FncGET_MSG(87, 87);
+                    ModSETMF_Out_Main.gobjCommDB.FncGET_MSG(87, 87);
                     mblnERR_On = true;
                 }
             }
@@ -390,7 +389,6 @@ namespace FrmSetmf_Out
 
             ModSETMF_Out_Main.gobjCommDB.pfcCSV_Write_Main();
 
-            string strCSVファイル名 = ModSETMF_Out_Main.gobjCommDB.mstrCSV_Write_File_Name;
             int intReturn = ModSETMF_Out_Main.gobjCommDB.mintCSV_Write_Status;
             if (intReturn == 0)
             {
@@ -486,7 +484,7 @@ namespace FrmSetmf_Out
         {
 
             
-            bool functionReturnValue = default(bool);
+            bool functionReturnValue = false;
             int intCols = ModSETMF_Out_Main.gDBTable.Columns.Count;
             int intCnt欄 = 0;
             int intCnt_Cnt = 0;

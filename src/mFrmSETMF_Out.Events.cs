@@ -212,12 +212,11 @@ namespace FrmSetmf_Out
             gobjCommDB.mstrCSV_Write_Filter_Chk = ".PDF";
             gobjCommDB.pfcCSV_Write_Main();
             var intRetResult = gobjCommDB.mintCSV_Write_Status;
-            // Each status is mapped to a message whose number reuses a column-index constant:
-            // C_ダミー2 for 0, C_特売 for 1, C_移動先店舗 for 2, and C_伝票番号 for any other value. Renumbering
-            // those constants changes the message shown.
+            // Each status is mapped to a message: 29 for 0, 19 for 1, 23 for 2, and 20 for any
+            // other value.
             if (intRetResult == 0)
             {
-                if (gobjCommDB.FncGET_MSG(C_ダミー2, C_ダミー2))
+                if (gobjCommDB.FncGET_MSG(29, 29))
                 {
                     CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
@@ -226,7 +225,7 @@ namespace FrmSetmf_Out
             }
             else if (intRetResult == 1)
             {
-                if (gobjCommDB.FncGET_MSG(C_特売, C_特売))
+                if (gobjCommDB.FncGET_MSG(19, 19))
                 {
                     CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
@@ -235,7 +234,7 @@ namespace FrmSetmf_Out
             }
             else if (intRetResult == 2)
             {
-                if (gobjCommDB.FncGET_MSG(C_移動先店舗, C_移動先店舗))
+                if (gobjCommDB.FncGET_MSG(23, 23))
                 {
                     CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
@@ -244,7 +243,7 @@ namespace FrmSetmf_Out
             }
             else
             {
-                if (gobjCommDB.FncGET_MSG(C_伝票番号, C_伝票番号))
+                if (gobjCommDB.FncGET_MSG(20, 20))
                 {
                     CntFP.mcntFPstrMsg = gobjCommDB.mstrMsg_1;
                 }
@@ -371,9 +370,7 @@ namespace FrmSetmf_Out
                 intSaveClassLeft = withBlock.Left;
                 intSaveClassSize = withBlock.Width;
                 withBlock.SetBounds(this.txt09クラスFrom.Left, withBlock.Top, intSaveClassLeft - this.txt09クラスFrom.Left + withBlock.Size.Width, withBlock.Height);
-                // The number of visible rows reuses the C_商品 constant, so changing that constant
-                // also changes the drop-down height.
-                withBlock.MaxDropDownItems = C_商品;
+                withBlock.MaxDropDownItems = 10;
             }
         }
         /// <summary>
@@ -421,7 +418,7 @@ namespace FrmSetmf_Out
                 intSaveClassLeft = withBlock.Left;
                 intSaveClassSize = withBlock.Width;
                 withBlock.SetBounds(this.txt09クラスTo.Left, withBlock.Top, intSaveClassLeft - this.txt09クラスTo.Left + withBlock.Size.Width, withBlock.Height);
-                withBlock.MaxDropDownItems = C_商品;
+                withBlock.MaxDropDownItems = 10;
             }
         }
         private void cbo09クラス_T_DropDownClosed(object sender, EventArgs e)
@@ -524,10 +521,10 @@ namespace FrmSetmf_Out
             if (blnOver)
             {
                 // Widths are given as percentages of the usable grid width. When blnOver is true,
-                // C_伝票番号 pixels are also subtracted, which reserves room for a vertical scrollbar.
+                // 20 pixels are also subtracted, which reserves room for a vertical scrollbar.
                 // For example, width 1000 with row headers 40 gives dblAdj 9.6, so the 店舗 column
                 // gets round(9.6*6) = 58 px.
-                dblAdj = (this.dgvBody.Width - this.dgvBody.RowHeadersWidth - C_伝票番号) / 100d;
+                dblAdj = (this.dgvBody.Width - this.dgvBody.RowHeadersWidth - 20) / 100d;
             }
             else
             {
@@ -752,7 +749,7 @@ namespace FrmSetmf_Out
                 // class combo. Its saved bounds have separate fields from the class and supplier
                 // combos.
                 withBlock.SetBounds(this.txt08メーカーFrom.Left, withBlock.Top, intSaveMakerLeft - this.txt08メーカーFrom.Left + withBlock.Size.Width, withBlock.Height);
-                withBlock.MaxDropDownItems = C_商品;
+                withBlock.MaxDropDownItems = 10;
             }
         }
         private void cbo08メーカー_F_DropDownClose(object sender, EventArgs e)
@@ -787,7 +784,7 @@ namespace FrmSetmf_Out
                 intSaveMakerLeft = withBlock.Left;
                 intSaveMakerSize = withBlock.Width;
                 withBlock.SetBounds(this.txt08メーカーTo.Left, withBlock.Top, intSaveMakerLeft - this.txt08メーカーTo.Left + withBlock.Width, withBlock.Height);
-                withBlock.MaxDropDownItems = C_商品;
+                withBlock.MaxDropDownItems = 10;
             }
         }
         private void cbo08メーカー_T_DropDownClosed(object sender, EventArgs e)
@@ -836,7 +833,7 @@ namespace FrmSetmf_Out
                 // The supplier combo uses the same widen-on-open, restore-on-close pattern, with
                 // its own saved-bounds fields.
                 withBlock.SetBounds(this.txt07仕入From.Left, withBlock.Top, intSaveSiireLeft - this.txt07仕入From.Left + withBlock.Width, withBlock.Height);
-                withBlock.MaxDropDownItems = C_商品;
+                withBlock.MaxDropDownItems = 10;
             }
         }
         private void cbo07仕入_F_DropDownClose(object sender, EventArgs e)
@@ -871,7 +868,7 @@ namespace FrmSetmf_Out
                 intSaveSiireLeft = withBlock.Left;
                 intSaveSiireSize = withBlock.Width;
                 withBlock.SetBounds(this.txt07仕入To.Left, withBlock.Top, intSaveSiireLeft - this.txt07仕入To.Left + withBlock.Width, withBlock.Height);
-                withBlock.MaxDropDownItems = C_商品;
+                withBlock.MaxDropDownItems = 10;
             }
         }
         private void cbo07仕入_T_DropDownClosed(object sender, EventArgs e)

@@ -182,7 +182,7 @@ namespace FrmSetmf_Out
                         }
                     }
                     break;
-                case C_商品:
+                case 10:
                     if (ModSETMF_Out_Main.gudt項目Data[3].mintFlag == 1)
                     {
                         frmMs_Get.mblnInCond1_Flag = true;
@@ -736,7 +736,7 @@ namespace FrmSetmf_Out
                             }
                             if (Operators.CompareString(strSELECT, null, false) != 0)
                             {
-                                if (mstrSQL_Main.Length > C_レジ番号)
+                                if (mstrSQL_Main.Length > 15)
                                 {
                                     mstrSQL_Main = mstrSQL_Main + "   , " + strSELECT + "\r\n";
                                 }

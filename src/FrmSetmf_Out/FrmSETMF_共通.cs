@@ -7,8 +7,6 @@ namespace FrmSetmf_Out
     {
         public const int C_商品 = 10;
         public const int C_レジ番号 = 15;
-        public const int C_特売 = 19;
-        public const int C_伝票番号 = 20;
         public const int C_移動先店舗 = 23;
         public const int C_ダミー1 = 28;
         public const int C_ダミー2 = 29;

@@ -86,11 +86,11 @@ namespace SETMF_Out.Tests
             string folder = NewFolder();
             Ui.Key(frm, 11);
             Ui.Modal(() => Ui.Key(frm, 7), f => Ui.Save(f, Path.Combine(folder, "set.PDF")));
-            Assert.Equal(Msg(FrmSETMF_共通.C_ダミー2), Ui.Message(frm));
+            Assert.Equal(Msg(29), Ui.Message(frm));
             Assert.Equal(1, PdfReader.Open(Path.Combine(folder, "set.PDF"), PdfDocumentOpenMode.Import).PageCount);
 
             Ui.Modal(() => Ui.Key(frm, 7), f => Ui.Save(f, null));
-            Assert.Equal(Msg(FrmSETMF_共通.C_特売), Ui.Message(frm));
+            Assert.Equal(Msg(19), Ui.Message(frm));
             Assert.Single(Directory.GetFiles(folder));
             frm.Close();
         });

@@ -101,23 +101,23 @@ namespace FrmSetmf_Out
             this.txt30ダミー3To.LostFocus += new EventHandler(this.txt30ダミー3To_LostFocus);
 
             this.cbo07仕入_F.DropDown += new EventHandler(this.cbo07仕入_F_DropDown);
-            this.cbo07仕入_F.DropDownClosed += new EventHandler(this.cbo07仕入_F_DropDownClose);
-            this.cbo07仕入_F.SelectionChangeCommitted += new EventHandler(this.cbo07仕入_F_SelectionChangeCommited);
+            this.cbo07仕入_F.DropDownClosed += new EventHandler(this.cbo07仕入_F_DropDownClosed);
+            this.cbo07仕入_F.SelectionChangeCommitted += new EventHandler(this.cbo07仕入_F_SelectionChangeCommitted);
             this.cbo07仕入_T.DropDown += new EventHandler(this.cbo07仕入_T_DropDown);
             this.cbo07仕入_T.DropDownClosed += new EventHandler(this.cbo07仕入_T_DropDownClosed);
-            this.cbo07仕入_T.SelectionChangeCommitted += new EventHandler(this.cbo07仕入_T_SelectionChangeCommited);
+            this.cbo07仕入_T.SelectionChangeCommitted += new EventHandler(this.cbo07仕入_T_SelectionChangeCommitted);
             this.cbo08メーカー_F.DropDown += new EventHandler(this.cbo08メーカー_F_DropDown);
-            this.cbo08メーカー_F.DropDownClosed += new EventHandler(this.cbo08メーカー_F_DropDownClose);
-            this.cbo08メーカー_F.SelectionChangeCommitted += new EventHandler(this.cbo08メーカー_F_SelectionChangeCommited);
+            this.cbo08メーカー_F.DropDownClosed += new EventHandler(this.cbo08メーカー_F_DropDownClosed);
+            this.cbo08メーカー_F.SelectionChangeCommitted += new EventHandler(this.cbo08メーカー_F_SelectionChangeCommitted);
             this.cbo08メーカー_T.DropDown += new EventHandler(this.cbo08メーカー_T_DropDown);
             this.cbo08メーカー_T.DropDownClosed += new EventHandler(this.cbo08メーカー_T_DropDownClosed);
-            this.cbo08メーカー_T.SelectionChangeCommitted += new EventHandler(this.cbo08メーカー_T_SelectionChangeCommited);
+            this.cbo08メーカー_T.SelectionChangeCommitted += new EventHandler(this.cbo08メーカー_T_SelectionChangeCommitted);
             this.cbo09クラス_F.DropDown += new EventHandler(this.cbo09クラス_F_DropDown);
-            this.cbo09クラス_F.DropDownClosed += new EventHandler(this.cbo09クラス_F_DropDownClose);
-            this.cbo09クラス_F.SelectionChangeCommitted += new EventHandler(this.cbo09クラス_F_SelectionChangeCommited);
+            this.cbo09クラス_F.DropDownClosed += new EventHandler(this.cbo09クラス_F_DropDownClosed);
+            this.cbo09クラス_F.SelectionChangeCommitted += new EventHandler(this.cbo09クラス_F_SelectionChangeCommitted);
             this.cbo09クラス_T.DropDown += new EventHandler(this.cbo09クラス_T_DropDown);
             this.cbo09クラス_T.DropDownClosed += new EventHandler(this.cbo09クラス_T_DropDownClosed);
-            this.cbo09クラス_T.SelectionChangeCommitted += new EventHandler(this.cbo09クラス_T_SelectionChangeCommited);
+            this.cbo09クラス_T.SelectionChangeCommitted += new EventHandler(this.cbo09クラス_T_SelectionChangeCommitted);
 
             // マスター呼出しの結果をダブルクリックしたコード欄へ(各 DoubleClick 処理の後)
             for (int intNo = 1; intNo <= 30; intNo++)

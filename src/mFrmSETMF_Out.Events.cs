@@ -376,7 +376,7 @@ namespace FrmSetmf_Out
         /// <summary>
         /// This restores the saved bounds and then moves focus past the class From code box.
         /// </summary>
-        private void cbo09クラス_F_DropDownClose(object sender, EventArgs e)
+        private void cbo09クラス_F_DropDownClosed(object sender, EventArgs e)
         {
             {
                 var withBlock = this.cbo09クラス_F;
@@ -389,7 +389,7 @@ namespace FrmSetmf_Out
             // which matters for where typing continues.
             this.SelectNextControl(this.txt09クラスFrom, true, true, true, true);
         }
-        private void cbo09クラス_F_SelectionChangeCommited(object sender, EventArgs e)
+        private void cbo09クラス_F_SelectionChangeCommitted(object sender, EventArgs e)
         {
             // SelectedIndex indexes gdtbClass.Rows directly. This depends on the combo being bound
             // to the same table in its original row order, with no sorting or filtering between
@@ -431,7 +431,7 @@ namespace FrmSetmf_Out
 
             this.SelectNextControl(this.txt09クラスTo, true, true, true, true);
         }
-        private void cbo09クラス_T_SelectionChangeCommited(object sender, EventArgs e)
+        private void cbo09クラス_T_SelectionChangeCommitted(object sender, EventArgs e)
         {
             var dr_Cbo = gdtbClass.Rows[this.cbo09クラス_T.SelectedIndex];
             {
@@ -752,7 +752,7 @@ namespace FrmSetmf_Out
                 withBlock.MaxDropDownItems = 10;
             }
         }
-        private void cbo08メーカー_F_DropDownClose(object sender, EventArgs e)
+        private void cbo08メーカー_F_DropDownClosed(object sender, EventArgs e)
         {
             {
                 var withBlock = this.cbo08メーカー_F;
@@ -762,7 +762,7 @@ namespace FrmSetmf_Out
 
             this.SelectNextControl(this.txt08メーカーFrom, true, true, true, true);
         }
-        private void cbo08メーカー_F_SelectionChangeCommited(object sender, EventArgs e)
+        private void cbo08メーカー_F_SelectionChangeCommitted(object sender, EventArgs e)
         {
             var dr_Cbo = gdtbMaker.Rows[this.cbo08メーカー_F.SelectedIndex];
             {
@@ -797,7 +797,7 @@ namespace FrmSetmf_Out
 
             this.SelectNextControl(this.txt08メーカーTo, true, true, true, true);
         }
-        private void cbo08メーカー_T_SelectionChangeCommited(object sender, EventArgs e)
+        private void cbo08メーカー_T_SelectionChangeCommitted(object sender, EventArgs e)
         {
             var dr_Cbo = gdtbMaker.Rows[this.cbo08メーカー_T.SelectedIndex];
             {
@@ -836,7 +836,7 @@ namespace FrmSetmf_Out
                 withBlock.MaxDropDownItems = 10;
             }
         }
-        private void cbo07仕入_F_DropDownClose(object sender, EventArgs e)
+        private void cbo07仕入_F_DropDownClosed(object sender, EventArgs e)
         {
             {
                 var withBlock = this.cbo07仕入_F;
@@ -846,7 +846,7 @@ namespace FrmSetmf_Out
 
             this.SelectNextControl(this.txt07仕入From, true, true, true, true);
         } 
-        private void cbo07仕入_F_SelectionChangeCommited(object sender, EventArgs e)
+        private void cbo07仕入_F_SelectionChangeCommitted(object sender, EventArgs e)
         {
             var dr_Cbo = gdtbSiire.Rows[this.cbo07仕入_F.SelectedIndex];
             {
@@ -881,7 +881,7 @@ namespace FrmSetmf_Out
 
             this.SelectNextControl(this.txt07仕入To, true, true, true, true);
         }
-        private void cbo07仕入_T_SelectionChangeCommited(object sender, EventArgs e)
+        private void cbo07仕入_T_SelectionChangeCommitted(object sender, EventArgs e)
         {
             // The row lookup assumes the combo's index matches the gdtbSiire row order, the same
             // as for the class and maker combos.

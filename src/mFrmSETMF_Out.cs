@@ -461,7 +461,7 @@ namespace FrmSetmf_Out
 
             bool functionReturnValue = false;
 
-            String strWriteData = Strings.Replace(mXml画面定義.Xml帳票ヘッダー, "Dummy,", "", 1, -1, CompareMethod.Binary);
+            string strWriteData = Strings.Replace(mXml画面定義.Xml帳票ヘッダー, "Dummy,", "");
 
             if (ModSETMF_Out_Main.gobjCommDB.pfcCSV_Write_Item(ModSETMF_Out_Main.gstrPGMID, true, strWriteData))
             {
@@ -501,7 +501,7 @@ namespace FrmSetmf_Out
                 string strItemWrite = "";
                 for (intCnt欄 = 0; intCnt欄 <= intCols - 1; intCnt欄++)
                 {
-                    strItemWrite = strItemWrite + row[intCnt欄].ToString() + (",");
+                    strItemWrite = strItemWrite + row[intCnt欄].ToString() + ",";
                 }
                 if (ModSETMF_Out_Main.gobjCommDB.pfcCSV_Write_Item(ModSETMF_Out_Main.gstrPGMID, true, strItemWrite))
                 {
